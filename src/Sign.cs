@@ -100,7 +100,7 @@ public class Sign : MonoBehaviour {
         gameObject.SetActive(false);
         GetComponent<TweenScale>().enabled = true;
         GetComponent<TweenScale>().ResetToBeginning();
-        if (PlayerPrefs.GetInt("signedDayIndex", 0) < 7)
+        if (PreviewLabs.PlayerPrefs.GetInt("signedDayIndex", 0) < 7)
         {
             Recommended.instance.store.SetSign();
         }
@@ -277,7 +277,7 @@ public class Sign : MonoBehaviour {
           }
 
       Store.storeScript.UpdateStore();
-      PlayerPrefs.SetString("FirstGameTime", DateTime.Now.ToShortDateString());
+      PreviewLabs.PlayerPrefs.SetString("FirstGameTime", DateTime.Now.ToShortDateString());
       ClickCloseBtn();
     }
 

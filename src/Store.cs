@@ -147,10 +147,10 @@ public class Store : MonoBehaviour
     {
         GameObject[] objs = GameObject.FindGameObjectsWithTag("SetLanguage");
         // Any entry other than "English" counts as Chinese. This change is stored through
-        // PreviewLabs.PlayerPrefs rather than UnityEngine.PlayerPrefs, which Awake reads.
+        // UnityEngine.PlayerPrefs, which Awake reads.
         if (Language.value != "English")
         {
-			PreviewLabs.PlayerPrefs.SetString("language", "chinese");
+			PlayerPrefs.SetString("language", "chinese");
             GameR.Instance.ischineseinUI2 = true;
             for (int i = 0; i < objs.Length; i++)
             {
@@ -159,7 +159,7 @@ public class Store : MonoBehaviour
         }
         else
         {
-            PreviewLabs.PlayerPrefs.SetString("language", "english");
+            PlayerPrefs.SetString("language", "english");
             GameR.Instance.ischineseinUI2 = false;
             for (int i = 0; i < objs.Length; i++)
             {
@@ -293,7 +293,7 @@ public class Store : MonoBehaviour
           // "signedDayIndex" is -1 (never signed) or the index of the last signed day. SignBtn
           // children are numbered 1..7, so the button shown is index+1. ShowStore hides the whole
           // sign button once the stored index reaches 7.
-          if (PlayerPrefs.GetInt("signedDayIndex", -1) == -1)//if User never signed
+          if (PreviewLabs.PlayerPrefs.GetInt("signedDayIndex", -1) == -1)//if User never signed
           {
               CanSign.SetActive(true);
           }else if (Sign.DifferDays() > 0)//can be signed
@@ -312,10 +312,10 @@ public class Store : MonoBehaviour
               signBtn.transform.FindChild("SignBtn" + (i+1)).gameObject.SetActive(false);
           }
           
-          if(PlayerPrefs.GetInt("signedDayIndex", -1) == -1){
+          if(PreviewLabs.PlayerPrefs.GetInt("signedDayIndex", -1) == -1){
               signBtn.transform.FindChild("SignBtn1").gameObject.SetActive(true);
           }else{
-              int index = PlayerPrefs.GetInt("signedDayIndex", -1);
+              int index = PreviewLabs.PlayerPrefs.GetInt("signedDayIndex", -1);
               signBtn.transform.FindChild("SignBtn" + (index + 1)).gameObject.SetActive(true);
           }
       }
@@ -353,7 +353,7 @@ public class Store : MonoBehaviour
 
 					// This reads with a default of 0 rather than the -1 used in SetSign, so a
 					// player who has never signed still gets the button.
-					int signnumtmp = PlayerPrefs.GetInt("signedDayIndex", 0);
+					int signnumtmp = PreviewLabs.PlayerPrefs.GetInt("signedDayIndex", 0);
 					if (signnumtmp == 7)
 					{
 						signBtn.SetActive(false);
@@ -847,9 +847,9 @@ public class Store : MonoBehaviour
 	
 	public void ShopBtnResponse()
 	{
-		if ("CoinsButton".Equals (BtnClick.btnName)) {
+		if ("CoinsButton".Equals (BtnClick.btnname)) {
 
-		} else if ("WatchAdButton".Equals (BtnClick.btnName)) {
+		} else if ("WatchAdButton".Equals (BtnClick.btnname)) {
 			AdTool.ShowAdAndVideo(AdTool.AdShowType.VideoAd02, () => {
 				PlayerRManager.player.setCoins(PlayerRManager.player.coins+500);
 				ShowPopup.popups.Clear();

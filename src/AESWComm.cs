@@ -1,0 +1,42 @@
+using UnityEngine;
+
+/// <summary>
+/// The zombie mode's equipment frame: one page per prop kind (PropsClassify order) and one per
+/// gun slot (QWPType order).
+/// </summary>
+public class AESWComm : MonoBehaviour
+{
+    public static AESWComm aeswComm;
+    public GameObject aeswObj;
+    public GameObject[] equips = new GameObject[5];
+    public GameObject[] weapons = new GameObject[2];
+
+    void Awake()
+    {
+        aeswComm = this;
+        ShowAESWComm(false);
+    }
+
+    public void ShowAESWComm(bool bShow)
+    {
+        aeswObj.SetActive(bShow);
+    }
+
+    public void ShowEquip(PropsClassify type)
+    {
+        ShowPage(equips[(int)type]);
+    }
+
+    public void ShowWeapon(QWPType type)
+    {
+        ShowPage(weapons[(int)type]);
+    }
+
+    private void ShowPage(GameObject page)
+    {
+        foreach (GameObject go in equips) go.SetActive(false);
+        foreach (GameObject go in weapons) go.SetActive(false);
+        page.SetActive(true);
+        ShowAESWComm(true);
+    }
+}
