@@ -12,6 +12,8 @@ public static class Program
 
 	public static void Main(string[] args)
 	{
+		string language = Environment.GetEnvironmentVariable("GAME_LANGUAGE");
+		if (language != null) Host.SystemLanguage = (SystemLanguage)Enum.Parse(typeof(SystemLanguage), language, true);
 		Scenes.Start(args.Length > 0 ? args[0] : "UI2");
 		var screen = new ScreenPrinter();
 		Header();

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 public static partial class Scenes
@@ -112,6 +113,7 @@ public static partial class Scenes
 		re.recommandGun = Add<UISprite>(r, "Recommand/recommandGun");
 		re.recommandGun.spriteName = "ak47_gold";
 		re.recommandGunPrice = Add<UILabel>(r, "Recommand/recommandGunPrice");
+		re.recommandGunName = Add<UILabel>(r, "Recommand/recommandGunName");
 		Go(re.recommandGunPrice.gameObject, "coin");
 		re.props = new Transform[5];
 		for (int i = 1; i <= 5; i++)
@@ -133,7 +135,7 @@ public static partial class Scenes
 		mu.unlockOneMap = Btn(m, "UnlockMapOne", mu, "MapBtnResponse");
 		Btn(m, "BackBtn", mu, "MapBtnResponse");
 		Btn(m, "StartGame", mu, "StartGame");
-		mu.unLockDesc = Add<UILabel>(m, "UnLock/unLockDesc");
+		mu.unLockDesc = Label(m, "UnLock/unLockDesc", "Unlock this map");
 		Fill(mu, m);
 		Fill(tween);
 
@@ -152,8 +154,13 @@ public static partial class Scenes
 		Btn(l, "BackSprite", lu, "LevelBtnResponse");
 		Fill(lu, l);
 
-		Filled<AESWComm>("AESWComm", "aeswObj");
-		Filled<UpgradeTjUI>("UpgradeTjUI");
+		// The first screen, the equipment frame, opens the equipment and the maps; each of its pages goes back to the equipment.
+		AESWComm ae = Filled<AESWComm>("AESWComm", "aeswObj");
+		NBtn(ae.aeswObj, "Equipment", () => { ae.ShowAESWComm(false); re.ShowRecommandEquiped(true); });
+		NBtn(ae.aeswObj, "Maps", () => { ae.ShowAESWComm(false); mu.ShowMap(true); });
+		foreach (GameObject p in ae.equips.Concat(ae.weapons)) NBtn(p, "Back", () => { ae.ShowAESWComm(false); re.recommandEquipedObj.SetActive(true); re.RERet(); });
+		UpgradeTjUI up = Filled<UpgradeTjUI>("UpgradeTjUI");
+		NBtn(up.upgradeTjObj, "Levels", () => { up.ShowUpgradeTj(false); mu.ShowMap(false); lu.ShowLevel(true); });
 		Filled<LevelInfoUI>("LevelInfoUI", "levelInfoObj");
 	}
 }

@@ -31,7 +31,11 @@ public static partial class Scenes
 			pw.weaponOrder[i + 1] = wb.gameObject;
 		}
 		Fill(pw.weaponOrder[4].AddComponent<M4SoundController>());
-		Fill(pw.weaponOrder[6].AddComponent<M249SoundController>());
+		// The minigun's clips as the scene holds them (SpinUpDown reads their names).
+		M249SoundController m249 = pw.weaponOrder[6].AddComponent<M249SoundController>();
+		m249.Shoot = new AudioClip("m134-2");
+		m249.spinup = new AudioClip("m134_spinup_0");
+		Fill(m249);
 		Fill(pw.weaponOrder[3].AddComponent<M60gSoundController>());
 		Fill(pw.weaponOrder[7].AddComponent<Mg3SoundController>());
 
@@ -63,7 +67,8 @@ public static partial class Scenes
 		Add<UILabel>(ui.bloodSlider.gameObject, "Label");
 		ui.cameraFovS = Slider(hud, "cameraFovS", ui, "DoCameraFovS");
 		ui.curLevel = Add<UILabel>(hud, "Level/curLevel");
-		ui.taskname = Add<UILabel>(hud, "Task/taskname");
+		// The task name has a group of its own: BreakBomb hides it and still shows the bomb count in task.
+		ui.taskname = Add<UILabel>(hud, "TaskName/taskname");
 		ui.task = Add<UILabel>(hud, "Task/task");
 		ui.leftTime = Add<UILabel>(hud, "Time/leftTime");
 		ui.eggCool = Add<UISprite>(hud, "EggCool/eggCool");
@@ -106,7 +111,7 @@ public static partial class Scenes
 		points.tag = "GenerateGangstersPoints";
 		for (int i = 1; i <= 5; i++)
 			foreach (string kind in new[] { "FreePoint", "HidePoint" })
-				for (int j = 0; j < 2; j++) Go(points, "Map" + i + "/" + kind + "/" + j).transform.localPosition = new Vector3(10 * j, 0, 10 * i);
+				for (int j = 0; j < 2; j++) Go(points, "Map" + i + "/" + kind + "/" + j).transform.localPosition = new Vector3(10 * j + (kind == "HidePoint" ? 5 : 0), 0, 10 * i);
 
 		Add<GangsterManagerS>(null, "RoundStart").playerController = player;
 	}

@@ -22,26 +22,7 @@ public static partial class Scenes
 		exit.rate = Go(d, "Rate");
 		exit.exit = Go(d, "Exit");
 
-		Store store = StoreScreen();
-
-		Menu menu = Screen<Menu>("Menu");
-		GameObject m = menu.menuObj = Panel(menu, "MenuUI");
-		Btns(m, menu, "MenuBtnResponse", "Play", "Set", "Rate", "Game1", "Game2", "Share", "Exit", "More", "GetFreeCoins");
-		menu.BigGiftPacksBtn8 = Btn(m, "BigGiftPacksBtn8", menu, "MenuBtnResponse");
-		menu.BigGiftPacksBtn4 = Btn(m, "BigGiftPacksBtn4", menu, "MenuBtnResponse");
-		menu.MapNameEnglish = new[] { "Secret Depot", "Wild Canyon", "Death Block", "Ghost Ship" };
-		menu.MapNameChinese = new[] { "秘密仓库", "荒野峡谷", "死亡街区", "幽灵船" };
-
-		Loading loading = Screen<Loading>("Loading");
-		loading.loadObj = Panel(loading, "LoadingUI", false);
-		Filled<LoadData>("LoadData");
-
-		ShowPopup popup = Screen<ShowPopup>("ShowPopup");
-		GameObject pp = popup.PopupPanel = Panel(popup, "PopupPanel");
-		popup.PictureName = new GameObject[9];
-		for (int i = 0; i < 9; i++) Label(popup.PictureName[i] = Go(pp, "Picture" + i), "num", "");
-		NBtn(pp, "PopupOk", popup, "hidep");
-
+		// Level select lies over the store (its Back over the store's Back): made first, so while it shows its buttons are the ones found.
 		LevelS ls = Screen<LevelS>("LevelS");
 		GameObject lo = ls.levelObj = Panel(ls, "LevelUI");
 		ls.loading = Go(lo, "loading", false);
@@ -55,6 +36,31 @@ public static partial class Scenes
 		Btns(lo, ls, "LevelBtnResponse", "Pre", "Next", "Back", "Play");
 		ls.BigGiftPacksBtn8 = Btn(lo, "BigGiftPacksBtn8", ls, "LevelBtnResponse");
 		Fill(ls, lo);
+
+		Store store = StoreScreen();
+
+		Menu menu = Screen<Menu>("Menu");
+		GameObject m = menu.menuObj = Panel(menu, "MenuUI");
+		Btns(m, menu, "MenuBtnResponse", "Play", "Set", "Rate", "Game1", "Game2", "Share", "Exit", "More", "GetFreeCoins");
+		menu.BigGiftPacksBtn8 = Btn(m, "BigGiftPacksBtn8", menu, "MenuBtnResponse");
+		menu.BigGiftPacksBtn4 = Btn(m, "BigGiftPacksBtn4", menu, "MenuBtnResponse");
+		menu.MapNameEnglish = new[] { "Secret Depot", "Wild Canyon", "Death Block", "Ghost Ship" };
+		menu.MapNameChinese = new[] { "秘密仓库", "荒野峡谷", "死亡街区", "幽灵船" };
+
+		Loading loading = Screen<Loading>("Loading");
+		loading.loadObj = Panel(loading, "LoadingUI", false);
+		Filled<LoadData>("LoadData");
+		// The NGUI camera: fits the 800x480 layout to narrower screens and caps the frame rate.
+		GameObject uiCam = Go(null, "UI Root/Camera");
+		uiCam.AddComponent<Camera>();
+		uiCam.AddComponent<UIRootExtend>();
+		uiCam.AddComponent<MaxFPS>();
+
+		ShowPopup popup = Screen<ShowPopup>("ShowPopup");
+		GameObject pp = popup.PopupPanel = Panel(popup, "PopupPanel");
+		popup.PictureName = new GameObject[9];
+		for (int i = 0; i < 9; i++) Label(popup.PictureName[i] = Go(pp, "Picture" + i), "num", "");
+		NBtn(pp, "PopupOk", popup, "hidep");
 
 		Recommended rec = Screen<Recommended>("Recommended");
 		rec.store = store;
@@ -117,9 +123,10 @@ public static partial class Scenes
 			Label(b, "Label", "Rank");
 			Btn(b, "Rank" + i, s, "MapBtnResponse");
 		}
-		s.Map02Mask = Go(map, "Map2/Mask");
-		s.Map03Mask = Go(map, "Map3/Mask");
-		s.Map04Mask = Go(map, "Map4/Mask");
+		// The mask fields are crossed in Store (Map04Mask follows map 1's lock); Map4 is always open.
+		s.Map04Mask = Go(map, "Map1/Mask");
+		s.Map03Mask = Go(map, "Map2/Mask");
+		s.Map02Mask = Go(map, "Map3/Mask");
 		Btn(map, "Play", s, "StoreBtnResponse");
 		s.LevelNum = Add<UILabel>(map, "LevelNum");
 		s.LevelSlider = Add<UISlider>(map, "LevelSlider");

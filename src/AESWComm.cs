@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The zombie mode's equipment frame: one page per prop kind (PropsClassify order) and one per
-/// gun slot (QWPType order).
+/// gun slot (QWPType order). It is the zombie scene's first screen: the frame shows at start.
 /// </summary>
 public class AESWComm : MonoBehaviour
 {
@@ -14,11 +14,14 @@ public class AESWComm : MonoBehaviour
     void Awake()
     {
         aeswComm = this;
-        ShowAESWComm(false);
+        ShowAESWComm(true);
     }
 
+    /// <summary> Shows or hides the frame, its pages hidden. </summary>
     public void ShowAESWComm(bool bShow)
     {
+        foreach (GameObject go in equips) go.SetActive(false);
+        foreach (GameObject go in weapons) go.SetActive(false);
         aeswObj.SetActive(bShow);
     }
 
@@ -34,9 +37,7 @@ public class AESWComm : MonoBehaviour
 
     private void ShowPage(GameObject page)
     {
-        foreach (GameObject go in equips) go.SetActive(false);
-        foreach (GameObject go in weapons) go.SetActive(false);
-        page.SetActive(true);
         ShowAESWComm(true);
+        page.SetActive(true);
     }
 }

@@ -147,6 +147,7 @@ public class RecommandEquiped : MonoBehaviour
         rWpIndex = WeaponRecommend.getRecommendWeaponIndex();
         if (rWpIndex != -1)
         {
+            recommandGun.transform.parent.gameObject.SetActive(true);
             var randomWpIndex = GameR.weaponManager.GetWeapon(rWpIndex);
             recommandGun.spriteName = randomWpIndex.spriteName;
             recommandGunName.text = randomWpIndex.name;
@@ -165,8 +166,7 @@ public class RecommandEquiped : MonoBehaviour
         }
         else
         {
-            // Once hidden, this parent is never re-enabled in the code shown, even when a later
-            // call finds a recommendation.
+            // Hidden until a later call finds a recommendation and shows it again.
             recommandGun.transform.parent.gameObject.SetActive(false);
         }
     }

@@ -147,11 +147,12 @@ public class Store : MonoBehaviour
     {
         GameObject[] objs = GameObject.FindGameObjectsWithTag("SetLanguage");
         // Any entry other than "English" counts as Chinese. This change is stored through
-        // UnityEngine.PlayerPrefs, which Awake reads.
+        // UnityEngine.PlayerPrefs, which Awake reads, and switches GetCharStr's texts at once.
         if (Language.value != "English")
         {
 			PlayerPrefs.SetString("language", "chinese");
             GameR.Instance.ischineseinUI2 = true;
+            GameR.Instance.ChangeLanguage(true);
             for (int i = 0; i < objs.Length; i++)
             {
                 objs[i].GetComponent<MultipleLanguages>().setlanguage(true);
@@ -161,6 +162,7 @@ public class Store : MonoBehaviour
         {
             PlayerPrefs.SetString("language", "english");
             GameR.Instance.ischineseinUI2 = false;
+            GameR.Instance.ChangeLanguage(false);
             for (int i = 0; i < objs.Length; i++)
             {
                 objs[i].GetComponent<MultipleLanguages>().setlanguage(false);

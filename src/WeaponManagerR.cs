@@ -68,7 +68,8 @@ public class WeaponManagerR
 
 	public bool CheckCurGunEquiped(int index)
 	{
-		return index == getCurSelectedMainGun() || index == getCurSelectedSubGun();
+		// Only the gun's own slot counts: a new player's empty sub slot holds gun 0 too.
+		return index == (index == (int)GUNS.DEAGLE ? getCurSelectedSubGun() : getCurSelectedMainGun());
 	}
 
 	public bool isSniper(int index)

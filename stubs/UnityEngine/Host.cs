@@ -111,6 +111,8 @@ namespace UnityEngine
 		// What NGUI does for a tap on a button.
 		public static void Click(GameObject go)
 		{
+			Collider c = go.GetComponent<Collider>();
+			if (c != null && !c.enabled) return;	// NGUI's touch ray hits enabled colliders only
 			go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 			go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 			go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
