@@ -85,7 +85,7 @@ namespace UnityEngine
 			Time.t = 0; Time.frameCount = 0; Time.timeScale = 1f;
 			Input.pending.Clear(); Input.down.Clear();
 			Errors.Clear(); AudioSource.Played.Clear(); AndroidJavaClass.Calls.Clear();
-			PlayerPrefs.prefs = null;
+			PlayerPrefs.store.Reload();
 			PreviewLabs.PlayerPrefs.Reload();
 		}
 

@@ -32,14 +32,17 @@ namespace UnityEngine
 		public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
 	}
 
-	// Kept in GAME_PREFS_DIR (default "prefs")/unity.prefs, one entry a line: key<TAB>type<TAB>value (i, f or s);
-	// written on every Set and on Save, loaded at the first use after the folder changed or Host.Reset().
-	public static class PlayerPrefs
+	// One store file in GAME_PREFS_DIR (default "prefs"), one entry a line: key<TAB>type<TAB>value
+	// (type i, f, b or s); written on every Set, loaded at the first use after the folder changed or Reload().
+	internal class PrefsFile
 	{
-		internal static Dictionary<string, object> prefs;
-		static string dir;
+		readonly string name;
+		Dictionary<string, object> prefs;
+		string dir;
 
-		static Dictionary<string, object> Prefs
+		public PrefsFile(string name) { this.name = name; }
+
+		Dictionary<string, object> Prefs
 		{
 			get
 			{
@@ -47,35 +50,43 @@ namespace UnityEngine
 				if (prefs != null && d == dir) return prefs;
 				dir = d;
 				prefs = new Dictionary<string, object>();
-				string file = Path.Combine(dir, "unity.prefs");
+				string file = Path.Combine(dir, name);
 				if (File.Exists(file))
 					foreach (string line in File.ReadAllLines(file))
 					{
 						string[] p = line.Split('\t', 3);
-						prefs[p[0]] = p[1] == "i" ? int.Parse(p[2]) : p[1] == "f" ? float.Parse(p[2], CultureInfo.InvariantCulture) : (object)p[2];
+						prefs[p[0]] = p[1] == "i" ? int.Parse(p[2]) : p[1] == "f" ? float.Parse(p[2], CultureInfo.InvariantCulture)
+							: p[1] == "b" ? bool.Parse(p[2]) : (object)p[2];
 					}
 				return prefs;
 			}
 		}
 
-		static T Get<T>(string key, T defaultValue) { object v; return Prefs.TryGetValue(key, out v) && v is T ? (T)v : defaultValue; }
-		static void Set(string key, object value) { Prefs[key] = value; Save(); }
+		public void Reload() { prefs = null; }
+		public T Get<T>(string key, T defaultValue) { object v; return Prefs.TryGetValue(key, out v) && v is T ? (T)v : defaultValue; }
+		public void Set(string key, object value) { Prefs[key] = value; Save(); }
 
-		public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
-		public static float GetFloat(string key, float defaultValue = 0f) { return Get(key, defaultValue); }
-		public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
-		public static void SetInt(string key, int value) { Set(key, value); }
-		public static void SetFloat(string key, float value) { Set(key, value); }
-		public static void SetString(string key, string value) { Set(key, value); }
-
-		public static void Save()
+		public void Save()
 		{
 			StringBuilder sb = new StringBuilder();
 			foreach (KeyValuePair<string, object> e in Prefs)
-				sb.Append(e.Key).Append('\t').Append(e.Value is int ? 'i' : e.Value is float ? 'f' : 's').Append('\t')
+				sb.Append(e.Key).Append('\t').Append(e.Value is int ? 'i' : e.Value is float ? 'f' : e.Value is bool ? 'b' : 's').Append('\t')
 					.Append(Convert.ToString(e.Value, CultureInfo.InvariantCulture)).Append('\n');
 			Directory.CreateDirectory(dir);
-			File.WriteAllText(Path.Combine(dir, "unity.prefs"), sb.ToString());
+			File.WriteAllText(Path.Combine(dir, name), sb.ToString());
 		}
+	}
+
+	// Unity's PlayerPrefs: the file "unity.prefs".
+	public static class PlayerPrefs
+	{
+		internal static readonly PrefsFile store = new PrefsFile("unity.prefs");
+
+		public static int GetInt(string key, int defaultValue = 0) { return store.Get(key, defaultValue); }
+		public static float GetFloat(string key, float defaultValue = 0f) { return store.Get(key, defaultValue); }
+		public static string GetString(string key, string defaultValue = "") { return store.Get(key, defaultValue); }
+		public static void SetInt(string key, int value) { store.Set(key, value); }
+		public static void SetFloat(string key, float value) { store.Set(key, value); }
+		public static void SetString(string key, string value) { store.Set(key, value); }
 	}
 }
