@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// A game button: records its name in btnname and hands the click to its screen's handler
 /// (target.SendMessage(functionName)). While enableClick is false clicks are ignored; clicks come
-/// back on by themselves 0.5 s after they were turned off.
+/// back on by themselves 0.5 s (real time, paused or not) after they were turned off.
 /// </summary>
 public class BtnClick : MonoBehaviour
 {
@@ -21,11 +21,11 @@ public class BtnClick : MonoBehaviour
 		{
 			offSince = -1f;
 		}
-		else if (offSince < 0f || Time.time < offSince)
+		else if (offSince < 0f || Time.realtimeSinceStartup < offSince)
 		{
-			offSince = Time.time;
+			offSince = Time.realtimeSinceStartup;
 		}
-		else if (Time.time - offSince >= 0.5f)
+		else if (Time.realtimeSinceStartup - offSince >= 0.5f)
 		{
 			enableClick = true;
 		}

@@ -380,6 +380,7 @@ namespace UnityEngine
 		public static int frameCount;
 		public static float time { get { return (float)t; } }
 		public static float deltaTime { get { return timeScale / 60f; } }
+		public static float realtimeSinceStartup { get { return frameCount / 60f; } }
 	}
 
 	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
