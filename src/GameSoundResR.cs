@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary> The menu and store sounds; each plays only while sound is on. </summary>
-public class GameSoundResR : MonoBehaviour
+public class GameSoundResR : GameSoundPlayer
 {
     public static GameSoundResR gameSoundRes;
     public AudioClip buttonClick;
@@ -12,21 +12,10 @@ public class GameSoundResR : MonoBehaviour
     public AudioClip equip;
     public AudioClip buyBullet;
     public AudioClip upgradesuccess;
-    private AudioSource audio;
 
     void Awake()
     {
         gameSoundRes = this;
-        audio = gameObject.AddComponent("AudioSource") as AudioSource;
-    }
-
-    private void Play(AudioClip clip)
-    {
-        if (GameR.bSound)
-        {
-            audio.clip = clip;
-            audio.Play();
-        }
     }
 
     public void ButtonClick() { Play(buttonClick); }
