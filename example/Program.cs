@@ -26,7 +26,7 @@ public static class Program
 			Console.WriteLine("> " + line.Trim());
 			try
 			{
-				if (!Run(a)) { Console.WriteLine("? commands: click <button>, wait <s>, key <KeyCode>, slider <path> <0..1>, select <popup> <item>, drag <path> <dx> <dy>, show"); continue; }
+				if (!Run(a)) { Console.WriteLine("? commands: click <button>, wait <s>, key <KeyCode>, slider <path> <0..1>, select <popup> <item>, drag <path> <dx> <dy>, send <object> <method>, show"); continue; }
 			}
 			catch (Exception e) { Console.WriteLine("! " + e.Message); }
 			Header();
@@ -57,6 +57,7 @@ public static class Program
 				go.SendMessage("OnDragEnd", SendMessageOptions.DontRequireReceiver);
 				Scenes.Step();
 				return true;
+			case "send": Scenes.Active(arg).SendMessage(a[2]); Scenes.Step(); return true;
 			case "show": return true;
 		}
 		return false;

@@ -34,7 +34,7 @@ namespace UnityEngine
 		public void Play() { playing = true; start = Time.t; if (clip != null) Record(clip); }
 		public void Stop() { playing = false; }
 		public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { Record(clip); }
-		void Record(AudioClip c) { lastPlayed = c.name; Played.Add(c.name); }
+		void Record(AudioClip c) { lastPlayed = c.name; Played.Add(c.name); Console.Error.WriteLine("AudioSource: " + c.name); }
 	}
 
 	public class ParticleSystem : Component
