@@ -101,13 +101,13 @@ public class LevelS : MonoBehaviour {
             if (curPage > 0)
             {
                 curPage--;
-                ShowLevel(false);
+                ShowLevel(true);
             }
         }
         else if ("Next".Equals(BtnClick.btnname))
         {
             curPage++;
-            ShowLevel(false);
+            ShowLevel(true);
         }
         else if (BtnClick.btnname.StartsWith("Level"))
         {
@@ -193,10 +193,11 @@ public class LevelS : MonoBehaviour {
             }
 
 
-            // With no explicit pick, the highlight falls on the highest unlocked level.
+            // With no explicit pick, the highlight falls on the highest unlocked level, which
+            // page turns then keep as the pick.
             if (!bSelectedLevel)
             {
-                curSelectLevel = sniperLevel;
+                curSelectLevel = selectedLevel = sniperLevel;
             }
             else
             {

@@ -94,6 +94,9 @@ public class OverUI : MonoBehaviour {
 						case GameMode.HostageRescue:
 							HostageRescueModeManager.curSelectLevel--;
 							break;
+						case GameMode.ZombieMode:
+							ZombieQModeManager.curSelectLevel--;
+							break;
 					}
 				}
 				Application.LoadLevel(Application.loadedLevel);

@@ -302,7 +302,7 @@ public class Sign : MonoBehaviour {
         DateTime d1 = DateTime.Parse(DateTime.Now.ToShortDateString() + " 23:59:59");
         DateTime d2 = DateTime.Now;
         TimeSpan d3 = d1 - d2;
-        string time = DateTime.Parse(d3.ToString()).ToString("HH:mm:ss");
+        string time = DateTime.Parse(d3.Duration().ToString()).ToString("HH:mm:ss");
         if (DifferDays() > 0)
             Recommended.instance.store.SetSign();
         return time;

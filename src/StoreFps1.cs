@@ -278,7 +278,7 @@ public class StoreFps1 : MonoBehaviour {
 				{
 					curPage--;
 					
-					ShowLevel(false);
+					ShowLevel(true);
 				}
 				else
 					return;
@@ -288,7 +288,7 @@ public class StoreFps1 : MonoBehaviour {
 			case "NextBtn":
 			{
 				curPage++;
-				ShowLevel(false);
+				ShowLevel(true);
 			}
 			break;
 			
@@ -341,9 +341,10 @@ public class StoreFps1 : MonoBehaviour {
 			break;
 			case "Upgrade":
 			{
-				int num=int.Parse(input.text);
-				// Zero or negative amounts buy nothing. Each defence point costs 1 coin, and the
-				// returned count is added.
+				int num;
+				int.TryParse(input.text, out num);
+				// Zero, negative or non-numeric amounts buy nothing. Each defence point costs 1 coin,
+				// and the returned count is added.
 				if(num>0)
 				{
 					int err=Shop.Buy(num,1);

@@ -117,13 +117,13 @@ public class Fps1ZombieTests : GameTest
 		Assert.True(Shown(Lv(2, "/Stars2")) && !Shown(Lv(2, "/Stars3")) && !Shown(Lv(3, "/Stars1")));
 		Click(Lv(4));
 		Assert.Equal(3, HostageRescueModeManager.curSelectLevel);
+		Click(Lv(2));
+		Assert.Equal(2, HostageRescueModeManager.curSelectLevel);
 		Click("NextBtn");
 		Assert.Equal("10", Text(Lv(1, "/Num1")));
 		Click("PreBtn");
 		Click("PreBtn");
 		Assert.Equal("1", Text(Lv(1, "/Num1")));
-		Click(Lv(2));
-		Assert.Equal(2, HostageRescueModeManager.curSelectLevel);
 		Click("StoreFps1/Store/Level/PlayBtn");
 		Assert.Equal("L2", Text("LevelInfoFps1/levelInfoObj/level"));
 		Assert.Equal("Fps1", Application.loadedLevelName);

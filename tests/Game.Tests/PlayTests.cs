@@ -300,6 +300,8 @@ public class PlayTests : GameTest
 		Wait(2);
 		Assert.True(Shown("stars0") && !Shown("stars1"));
 		Assert.Equal(1, GameR.modeManager.getStars(GameMode.ZombieMode, 0, 1));
+		Click("RestartBtn");
+		Assert.Equal(1, ZombieQModeManager.curSelectLevel);
 		Assert.Empty(Host.Errors);
 	}
 }

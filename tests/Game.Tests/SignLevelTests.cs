@@ -93,6 +93,9 @@ public class SignLevelTests : GameTest
 		Assert.Equal(5, GangsterManagerS.curSelectLevel);
 		Assert.True(Shown("Recommended/Recommend") && Shown("guideinrecommend"));
 		Click("CloseBtn");
+		Click("Next");
+		Click("Pre");
+		Assert.Equal("box6", Sprite("Level5"));
 		Click("Back");
 		Assert.Equal(GameState.MAP, GameR.gameState);
 		Assert.False(Shown("LevelS/LevelUI"));
