@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 public class Exit : MonoBehaviour
@@ -60,40 +59,23 @@ public class Exit : MonoBehaviour
     /// </summary>
     public void ResponseExitBtn(string btnStr)
     {
-        if (btnStr != null)
+        switch (btnStr)
         {
-            int num;
-
-            Dictionary<string, int> dictionary = new Dictionary<string, int>
-            {
-                {"Close", 0},
-                {"Rate", 1},
-                {"Exit", 2},
-                {"Game1", 3},
-                {"Game2", 4}
-            };
-
-            if (dictionary.TryGetValue(btnStr, out num))
-            {
-                switch (num)
-                {
-                    case 0:
-                        ShowExit(false, true);
-                        break;
-                    case 1:
-                        U3dCallAndroid.rateGame();
-                        break;
-                    case 2:
-                        Application.Quit();
-                        break;
-                    case 3:
-                        U3dCallAndroid.OpenDownload("com.gs.gunshoot");
-                        break;
-                    case 4:
-                        U3dCallAndroid.OpenDownload("com.deadstrike.ds");
-                        break;
-                }
-            }
+            case "Close":
+                ShowExit(false, true);
+                break;
+            case "Rate":
+                U3dCallAndroid.rateGame();
+                break;
+            case "Exit":
+                Application.Quit();
+                break;
+            case "Game1":
+                U3dCallAndroid.OpenDownload("com.gs.gunshoot");
+                break;
+            case "Game2":
+                U3dCallAndroid.OpenDownload("com.deadstrike.ds");
+                break;
         }
     }
 }

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 public class ExitFps1 : MonoBehaviour
@@ -24,34 +23,18 @@ public class ExitFps1 : MonoBehaviour
     {
         string name = UIButton.current.gameObject.name;
         Debug.Log(name);
-        string str = name;
-        if (str != null)
+        switch (name)
         {
-            int num;
-
-            Dictionary<string, int> dictionary = new Dictionary<string, int>
-            {
-                {"Exit", 0},
-                {"Rate", 1},
-                {"Close", 2}
-            };
-
-            if (dictionary.TryGetValue(str, out num))
-            {
-                switch (num)
-                {
-                    case 0:
-                        Application.Quit();
-                        break;
-                    case 1:
-                        U3dCallAndroid.rateGame();
-                        break;
-                    case 2:
-                        exitFps1.SetActive(false);
-                        GameR.SetGameState(preState);
-                        break;
-                }
-            }
+            case "Exit":
+                Application.Quit();
+                break;
+            case "Rate":
+                U3dCallAndroid.rateGame();
+                break;
+            case "Close":
+                exitFps1.SetActive(false);
+                GameR.SetGameState(preState);
+                break;
         }
         GameSoundResR.gameSoundRes.ButtonClick();
     }
