@@ -33,10 +33,8 @@ public class RecommandEquiped : MonoBehaviour
         // gun sprite is later drawn at the same pixels-per-atlas-unit. For example, a 200-wide
         // widget over a 100-wide "ak47_gold" sprite gives 2, and a 150-wide gun sprite then
         // becomes 300.
-        var localSize = mainGun.localSize;
-        wpScaleX = localSize.x/mainGun.atlas.GetSprite("ak47_gold").width;
-        localSize = mainGun.localSize;
-        wpScaleY = localSize.y/mainGun.atlas.GetSprite("ak47_gold").height;
+        wpScaleX = mainGun.localSize.x/mainGun.atlas.GetSprite("ak47_gold").width;
+        wpScaleY = mainGun.localSize.y/mainGun.atlas.GetSprite("ak47_gold").height;
     }
 
     private void Update()
@@ -64,13 +62,13 @@ public class RecommandEquiped : MonoBehaviour
     {
         // BtnClick.btnname holds the name of the button that fired this handler, and the branches
         // below match on it.
-        var str = BtnClick.btnname;
-        if (str.Equals("BackBottom"))
+        var btnName = BtnClick.btnname;
+        if (btnName.Equals("BackBottom"))
         {
             recommandEquipedObj.SetActive(false);
             AESWComm.aeswComm.ShowAESWComm(true);
         }
-        else if (str.StartsWith("Add"))
+        else if (btnName.StartsWith("Add"))
         {
             // The "Add" buttons sit under parents named "Item1" to "Item5", and the number picks
             // the category. A parent named any other way makes int.Parse throw, and a number
@@ -104,17 +102,17 @@ public class RecommandEquiped : MonoBehaviour
                     break;
             }
         }
-        else if (str.Equals("Replace1"))
+        else if (btnName.Equals("Replace1"))
         {
             recommandEquipedObj.SetActive(false);
             AESWComm.aeswComm.ShowWeapon(QWPType.MAINGUN);
         }
-        else if (str.Equals("Replace2"))
+        else if (btnName.Equals("Replace2"))
         {
             recommandEquipedObj.SetActive(false);
             AESWComm.aeswComm.ShowWeapon(QWPType.SUBGUN);
         }
-        else if (str.Equals("UnlockGold"))
+        else if (btnName.Equals("UnlockGold"))
         {
             // Only coin-priced guns are bought here: a gun that has a pay item name is skipped,
             // and the gun is unlocked only when Shop.Buy returns a positive value.
@@ -148,20 +146,20 @@ public class RecommandEquiped : MonoBehaviour
         if (rWpIndex != -1)
         {
             recommandGun.transform.parent.gameObject.SetActive(true);
-            var randomWpIndex = GameR.weaponManager.GetWeapon(rWpIndex);
-            recommandGun.spriteName = randomWpIndex.spriteName;
-            recommandGunName.text = randomWpIndex.name;
-            var transform = recommandGunPrice.transform.FindChild("coin");
+            var recommandWp = GameR.weaponManager.GetWeapon(rWpIndex);
+            recommandGun.spriteName = recommandWp.spriteName;
+            recommandGunName.text = recommandWp.name;
+            var coin = recommandGunPrice.transform.FindChild("coin");
             // A gun with a pay item name is sold by in-app purchase, so the coin price is hidden
             // and the label is left unchanged.
             if (GameR.weaponManager.getPayItemName((GUNS) rWpIndex) != null)
             {
-                transform.gameObject.SetActive(false);
+                coin.gameObject.SetActive(false);
             }
             else
             {
-                recommandGunPrice.text = string.Empty + randomWpIndex.price;
-                transform.gameObject.SetActive(true);
+                recommandGunPrice.text = string.Empty + recommandWp.price;
+                coin.gameObject.SetActive(true);
             }
         }
         else
@@ -180,13 +178,13 @@ public class RecommandEquiped : MonoBehaviour
     {
         mainGun.spriteName = GameR.weaponManager.GetWeapon(PlayerRManager.player.curSelectedMainGun).spriteName;
         subGun.spriteName = GameR.weaponManager.GetWeapon(PlayerRManager.player.curSelectedSubGun).spriteName;
-        var transform = props[0].FindChild("no");
+        var noMarker = props[0].FindChild("no");
         var label = props[0].FindChild("Num").GetComponent<UILabel>();
         var sprite = props[0].FindChild("prop").GetComponent<UISprite>();
         var medical = GameR.propManager.getMedical();
         if (medical.count > 0)
         {
-            transform.gameObject.SetActive(false);
+            noMarker.gameObject.SetActive(false);
             label.gameObject.SetActive(true);
             label.text = string.Empty + medical.count;
             sprite.gameObject.SetActive(true);
@@ -194,17 +192,17 @@ public class RecommandEquiped : MonoBehaviour
         }
         else
         {
-            transform.gameObject.SetActive(true);
+            noMarker.gameObject.SetActive(true);
             label.gameObject.SetActive(false);
             sprite.gameObject.SetActive(false);
         }
-        transform = props[1].FindChild("no");
+        noMarker = props[1].FindChild("no");
         label = props[1].FindChild("Num").GetComponent<UILabel>();
         sprite = props[1].FindChild("prop").GetComponent<UISprite>();
         var decoy = GameR.propManager.getDecoy();
         if (decoy.count > 0)
         {
-            transform.gameObject.SetActive(false);
+            noMarker.gameObject.SetActive(false);
             label.gameObject.SetActive(true);
             label.text = string.Empty + decoy.count;
             sprite.gameObject.SetActive(true);
@@ -212,17 +210,17 @@ public class RecommandEquiped : MonoBehaviour
         }
         else
         {
-            transform.gameObject.SetActive(true);
+            noMarker.gameObject.SetActive(true);
             label.gameObject.SetActive(false);
             sprite.gameObject.SetActive(false);
         }
-        transform = props[2].FindChild("no");
+        noMarker = props[2].FindChild("no");
         label = props[2].FindChild("Num").GetComponent<UILabel>();
         sprite = props[2].FindChild("prop").GetComponent<UISprite>();
         var curSelectedGrenades = GameR.propManager.getCurSelectedGrenades();
         if (curSelectedGrenades.count > 0)
         {
-            transform.gameObject.SetActive(false);
+            noMarker.gameObject.SetActive(false);
             label.gameObject.SetActive(true);
             label.text = string.Empty + curSelectedGrenades.count;
             sprite.gameObject.SetActive(true);
@@ -230,17 +228,17 @@ public class RecommandEquiped : MonoBehaviour
         }
         else
         {
-            transform.gameObject.SetActive(true);
+            noMarker.gameObject.SetActive(true);
             label.gameObject.SetActive(false);
             sprite.gameObject.SetActive(false);
         }
-        transform = props[3].FindChild("no");
+        noMarker = props[3].FindChild("no");
         label = props[3].FindChild("Num").GetComponent<UILabel>();
         sprite = props[3].FindChild("prop").GetComponent<UISprite>();
         var curSelectedGloves = GameR.propManager.getCurSelectedGloves();
         if (curSelectedGloves.count > 0)
         {
-            transform.gameObject.SetActive(false);
+            noMarker.gameObject.SetActive(false);
             label.gameObject.SetActive(true);
             label.text = string.Empty + curSelectedGloves.count;
             sprite.gameObject.SetActive(true);
@@ -248,17 +246,17 @@ public class RecommandEquiped : MonoBehaviour
         }
         else
         {
-            transform.gameObject.SetActive(true);
+            noMarker.gameObject.SetActive(true);
             label.gameObject.SetActive(false);
             sprite.gameObject.SetActive(false);
         }
-        transform = props[4].FindChild("no");
+        noMarker = props[4].FindChild("no");
         label = props[4].FindChild("Num").GetComponent<UILabel>();
         sprite = props[4].FindChild("prop").GetComponent<UISprite>();
         var curSelectedArmor = GameR.propManager.getCurSelectedArmor();
         if (curSelectedArmor.count > 0)
         {
-            transform.gameObject.SetActive(false);
+            noMarker.gameObject.SetActive(false);
             label.gameObject.SetActive(true);
             label.text = string.Empty + curSelectedArmor.count;
             sprite.gameObject.SetActive(true);
@@ -266,7 +264,7 @@ public class RecommandEquiped : MonoBehaviour
         }
         else
         {
-            transform.gameObject.SetActive(true);
+            noMarker.gameObject.SetActive(true);
             label.gameObject.SetActive(false);
             sprite.gameObject.SetActive(false);
         }

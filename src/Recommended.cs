@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -41,7 +40,6 @@ public class Recommended : MonoBehaviour
     public GameObject weapon;
     public UILabel force;
     public UILabel reload;
-    private static Action mu;
 
     private void Start()
     {
@@ -65,20 +63,20 @@ public class Recommended : MonoBehaviour
         libao2button.isEnabled = true;
         if (store != null)
         {
-            int num;
+            int strongerGun;
             var curSelectedMainGun = PlayerRManager.player.getCurSelectedMainGun();
-            var num2 = PlayerRManager.player.getCurSelectedSubGun();
+            var curSelectedSubGun = PlayerRManager.player.getCurSelectedSubGun();
             // The gun compared against is whichever equipped gun has the higher wpFire. On a tie
             // the sub gun wins.
-            if ((WeaponManagerR.wpFire[curSelectedMainGun] > WeaponManagerR.wpFire[num2]))
+            if (WeaponManagerR.wpFire[curSelectedMainGun] > WeaponManagerR.wpFire[curSelectedSubGun])
             {
-                num = curSelectedMainGun;
+                strongerGun = curSelectedMainGun;
             }
             else
             {
-                num = num2;
+                strongerGun = curSelectedSubGun;
             }
-            var weaponR = GameR.weaponManager.GetWeapon(num);
+            var weaponR = GameR.weaponManager.GetWeapon(strongerGun);
             selectedWp.spriteName = weaponR.name_1;
             force.text = string.Empty + weaponR.attackPower;
             frate.text = string.Empty + weaponR.FRATES;
@@ -98,17 +96,17 @@ public class Recommended : MonoBehaviour
                 weapon.SetActive(true);
                 libao1.SetActive(false);
                 libao2.SetActive(false);
-                recommendid = GetRecommendId(num);
+                recommendid = GetRecommendId(strongerGun);
                 WeaponR gun;
                 // A player whose stronger gun is gun 0 is always offered gun 2 while it is still
                 // locked, and the random pick is replaced.
-                if (((num == 0) && !GameR.weaponManager.GetWeapon(2).active))
+                if (strongerGun == 0 && !GameR.weaponManager.GetWeapon(2).active)
                 {
                     gun = GameR.weaponManager.GetWeapon(2);
                     recommendid = 2;
                     newselectedWp.spriteName = gun.name_1;
                     newwpname.text = string.Empty + gun.name;
-                    wpPrice.text = string.Empty + "$0.99";
+                    wpPrice.text = "$0.99";
                     SetWpmessage(gun);
                     store.SetinfoSlider(gun, newsliders);
                 }
@@ -127,11 +125,11 @@ public class Recommended : MonoBehaviour
                     newwpname.text = string.Empty + gun.name;
                     if (recommendid == 3)
                     {
-                        wpPrice.text = string.Empty + "$2.99";
+                        wpPrice.text = "$2.99";
                     }
                     else
                     {
-                        wpPrice.text = string.Empty + "$10.99";
+                        wpPrice.text = "$10.99";
                     }
                     SetWpmessage(gun);
                     store.SetinfoSlider(gun, newsliders);
@@ -174,16 +172,16 @@ public class Recommended : MonoBehaviour
     /// </summary>
     public int GetRecommendId(int curid)
     {
-        var num = -5;
+        var id = -5;
         var random = GetRandom();
         if (random == -1)
         {
             for (var i = 0; i < 10; i++)
             {
-                if (((WeaponManagerR.CanRecommend[i] == 1) && !CheckIsHave(i)) &&
-                    (WeaponManagerR.wpFire[i] > WeaponManagerR.wpFire[curid]))
+                if (WeaponManagerR.CanRecommend[i] == 1 && !CheckIsHave(i) &&
+                    WeaponManagerR.wpFire[i] > WeaponManagerR.wpFire[curid])
                 {
-                    num = i;
+                    id = i;
                     break;
                 }
             }
@@ -192,54 +190,54 @@ public class Recommended : MonoBehaviour
         {
             for (var j = 9; j >= 0; j--)
             {
-                if (((WeaponManagerR.CanRecommend[j] == 1) && !CheckIsHave(j)) &&
-                    (WeaponManagerR.wpFire[j] > WeaponManagerR.wpFire[curid]))
+                if (WeaponManagerR.CanRecommend[j] == 1 && !CheckIsHave(j) &&
+                    WeaponManagerR.wpFire[j] > WeaponManagerR.wpFire[curid])
                 {
-                    num = j;
+                    id = j;
                     break;
                 }
             }
         }
-        if (((num == 3) || (num == 8)))
+        if (id == 3 || id == 8)
         {
             if (GetRandom() == -1)
             {
-                num = 8;
+                id = 8;
             }
             else
             {
-                num = 3;
+                id = 3;
             }
         }
-        if (((num == 5) || (num == 9)))
+        if (id == 5 || id == 9)
         {
             if (GetRandom() == -1)
             {
-                num = 5;
+                id = 5;
             }
             else
             {
-                num = 9;
+                id = 9;
             }
         }
-        return num;
+        return id;
     }
 
     /// <summary>
     /// Ids 8 and 9 count as owned when their gun (3 or 5) is owned. Ids below 0 or above 9 count as
     /// not owned.
     /// </summary>
-    public bool CheckIsHave(int num)
+    public bool CheckIsHave(int id)
     {
-        if (num < 8)
+        if (id < 8)
         {
-            return GameR.weaponManager.GetWeapon(num).active;
+            return GameR.weaponManager.GetWeapon(id).active;
         }
-        if (num == 8)
+        if (id == 8)
         {
             return GameR.weaponManager.GetWeapon(3).active;
         }
-        if (num == 9)
+        if (id == 9)
         {
             return GameR.weaponManager.GetWeapon(5).active;
         }
@@ -254,12 +252,12 @@ public class Recommended : MonoBehaviour
         return UnityEngine.Random.Range(-2, 0);
     }
 
-    public void SetWpmessage(WeaponR weaponR2)
+    public void SetWpmessage(WeaponR weaponR)
     {
-        newforce.text = string.Empty + weaponR2.attackPower;
-        newfrate.text = string.Empty + weaponR2.FRATES;
-        newreload.text = string.Empty + weaponR2.RELOAD + "S";
-        newcapacity.text = string.Empty + weaponR2.bulletsPerClip;
+        newforce.text = string.Empty + weaponR.attackPower;
+        newfrate.text = string.Empty + weaponR.FRATES;
+        newreload.text = string.Empty + weaponR.RELOAD + "S";
+        newcapacity.text = string.Empty + weaponR.bulletsPerClip;
     }
 
     /// <summary>
@@ -289,7 +287,7 @@ public class Recommended : MonoBehaviour
     {
         // Only guns that have a PurchaseId of 0 or more are bought directly; all other ids open a
         // gift pack offer.
-        if ((recommendid < 8) && (recommendid > -1))
+        if (recommendid < 8 && recommendid > -1)
         {
             var weaponR = GameR.weaponManager.GetWeapon(recommendid);
             if (weaponR.PurchaseId >= 0)
