@@ -45,15 +45,15 @@ public class RoleI : MonoBehaviour
     {
         if (rolePoints == null)
         {
-            var obj2 = GameObject.FindGameObjectWithTag("GenerateGangstersPoints");
+            var points = GameObject.FindGameObjectWithTag("GenerateGangstersPoints");
             rolePoints =
-                obj2.transform.FindChild("Map" + GameR.mapManager.GetCurMapIndex()).FindChild("FreePoint")
+                points.transform.FindChild("Map" + GameR.mapManager.GetCurMapIndex()).FindChild("FreePoint")
                     .GetComponentsInChildren<Transform>();
         }
         if (hidePoints == null)
         {
-            var obj3 = GameObject.FindGameObjectWithTag("GenerateGangstersPoints");
-            hidePoints = obj3.transform.FindChild("Map" + GameR.mapManager.GetCurMapIndex()).FindChild("HidePoint")
+            var points = GameObject.FindGameObjectWithTag("GenerateGangstersPoints");
+            hidePoints = points.transform.FindChild("Map" + GameR.mapManager.GetCurMapIndex()).FindChild("HidePoint")
                 .GetComponentsInChildren<Transform>();
         }
         man = GetComponent<NavMeshAgent>();
@@ -235,10 +235,9 @@ public class RoleI : MonoBehaviour
         {
             return false;
         }
-        var start = towardPlayer.position;
         RaycastHit hit;
         // Any collider on layerMask between the head and the player blocks the view.
-        if (Physics.Linecast(headObj.position, start, out hit, layerMask))
+        if (Physics.Linecast(headObj.position, towardPlayer.position, out hit, layerMask))
         {
             return false;
         }
@@ -254,10 +253,10 @@ public class RoleI : MonoBehaviour
         if (NoObstacle())
         {
             var forward = transform.TransformDirection(Vector3.forward);
-            var lhs = target.position - transform.position;
+            var toTarget = target.position - transform.position;
             // Dot greater than 0 means the target is in front, within 90 degrees of facing. There
             // is no distance limit.
-            if (Vector3.Dot(forward, lhs) > 0f)
+            if (Vector3.Dot(forward, toTarget) > 0f)
             {
                 return true;
             }
@@ -310,9 +309,9 @@ public class RoleI : MonoBehaviour
         {
             return false;
         }
-        var quaternion = Quaternion.LookRotation(target.position - transform.position, Vector3.up);
+        var lookRotation = Quaternion.LookRotation(target.position - transform.position, Vector3.up);
         var eulerAngles = transform.rotation.eulerAngles;
-        transform.rotation = Quaternion.Slerp(transform.rotation, quaternion, Time.deltaTime*5f);
+        transform.rotation = Quaternion.Slerp(transform.rotation, lookRotation, Time.deltaTime*5f);
         eulerAngles -= transform.rotation.eulerAngles;
         if (Mathf.Abs(eulerAngles.y) > 0.1f)
         {
@@ -323,8 +322,7 @@ public class RoleI : MonoBehaviour
 
     public void TowardTargetJustNow(Transform target)
     {
-        var quaternion = Quaternion.LookRotation(target.position - transform.position, Vector3.up);
-        transform.rotation = quaternion;
+        transform.rotation = Quaternion.LookRotation(target.position - transform.position, Vector3.up);
     }
 
     /// <summary>
@@ -365,11 +363,10 @@ public class RoleI : MonoBehaviour
     /// </summary>
     protected void RoleDIe()
     {
-        int num = 0;
-        num = NumericalZombieModeManager.rewardCoins(hitedCount);
-        GameManagerR.rewardCoins += num;
-        PlayerRManager.player.coins += num;
-        QDT.qdt.ShowCoins(num);
+        int coins = NumericalZombieModeManager.rewardCoins(hitedCount);
+        GameManagerR.rewardCoins += coins;
+        PlayerRManager.player.coins += coins;
+        QDT.qdt.ShowCoins(coins);
     }
 
     public void SetPlayerObj(Transform pobj)
