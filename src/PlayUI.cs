@@ -253,7 +253,7 @@ public class PlayUI : MonoBehaviour
 		
 		// Gun index 8 is the grenade slot. While it is selected, the grenade icon blinks on empty
 		// stock; otherwise the clip icon blinks for the current weapon.
-		if(PlayerRManager.player.curSelectedGun == 8)
+		if(PlayerRManager.player.curSelectedGun == (int)GameConfig.WAPPEN.GRENADES)
 		{
 			this.SSColor(this.gSS, GameR.propManager.getCurSelectedGrenades().getCount());
 		}
@@ -380,7 +380,7 @@ public class PlayUI : MonoBehaviour
 			this.sniperShot.SetActive(false);
 		}
 		
-		if(GameR.weaponManager.getCurSelectedGun() == 8)
+		if(GameR.weaponManager.getCurSelectedGun() == (int)GameConfig.WAPPEN.GRENADES)
 		{
 			// For grenades, loose count plus clips times per-clip gives a single total. For
 			// example, 1 + 2×6 = 13.
@@ -472,17 +472,17 @@ public class PlayUI : MonoBehaviour
 			if(isBoom){
 				PropR propR = GameR.propManager.getCurSelectedGrenades();
 				propR.setCount(propR.getCount()+1);
-				// Rebuilds grenade stock from the new total. Clips are num/6 and the remainder is
+				// Rebuilds grenade stock from the new total. Clips are total/6 and the remainder is
 				// loose; for example, 13 gives 2 clips and 1 loose.
-				int num = GameR.weaponManager.GetWeapon(8).getBullets()+GameR.weaponManager.GetWeapon(8).getClips()*GameR.weaponManager.GetWeapon(8).getBulletsPerClip()+1;
-				WeaponR weaponR = GameR.weaponManager.GetWeapon(8);
+				int total = GameR.weaponManager.GetWeapon((int)GameConfig.WAPPEN.GRENADES).getBullets()+GameR.weaponManager.GetWeapon((int)GameConfig.WAPPEN.GRENADES).getClips()*GameR.weaponManager.GetWeapon((int)GameConfig.WAPPEN.GRENADES).getBulletsPerClip()+1;
+				WeaponR weaponR = GameR.weaponManager.GetWeapon((int)GameConfig.WAPPEN.GRENADES);
 				
-				PlayerWeapons script9 =  Camera.main.transform.GetComponent<CameraKick>().weaponObj.GetComponent<PlayerWeapons>();
+				PlayerWeapons playerWeapons =  Camera.main.transform.GetComponent<CameraKick>().weaponObj.GetComponent<PlayerWeapons>();
 				// weaponOrder is offset by one from the weapon index, so grenade slot 8 sits at
 				// weaponOrder[9].
-				WeaponBehavior behavior = script9.weaponOrder[(int)GameConfig.WAPPEN.GRENADES+1].GetComponent<WeaponBehavior>();
-				weaponR.setClips(num/6,false);
-				weaponR.setBullets(num%6,false);
+				WeaponBehavior behavior = playerWeapons.weaponOrder[(int)GameConfig.WAPPEN.GRENADES+1].GetComponent<WeaponBehavior>();
+				weaponR.setClips(total/6,false);
+				weaponR.setBullets(total%6,false);
 				// If the total is an exact multiple of 6, one clip is moved into the loaded count.
 				// For example, 12 gives 2 clips and 0 loose, which becomes bulletsLeft 6 and 1
 				// clip, so the weapon is never left empty while reserves exist.
@@ -661,25 +661,25 @@ public class PlayUI : MonoBehaviour
 			this.ShowWp();
 			// From grenades it returns to the main gun; otherwise it toggles between main and sub
 			// gun.
-			if(GameR.weaponManager.getCurSelectedGun() == 8)
+			if(GameR.weaponManager.getCurSelectedGun() == (int)GameConfig.WAPPEN.GRENADES)
 			{
 				GameR.weaponManager.EquipeGun(GameR.weaponManager.getCurSelectedMainGun());
-				PlayerWeapons script1 = this.weaponObj.GetComponentInChildren<PlayerWeapons>();
-				StartCoroutine(script1.SelectWeapon(GameR.weaponManager.getCurSelectedMainGun() + 1));
+				PlayerWeapons weapons = this.weaponObj.GetComponentInChildren<PlayerWeapons>();
+				StartCoroutine(weapons.SelectWeapon(GameR.weaponManager.getCurSelectedMainGun() + 1));
 			}
 			else
 			{
-				PlayerWeapons script2 = this.weaponObj.GetComponentInChildren<PlayerWeapons>();
+				PlayerWeapons weapons = this.weaponObj.GetComponentInChildren<PlayerWeapons>();
 				Debug.Log(" + + ++ ++ + + + ++ + + "+GameR.weaponManager.getCurSelectedGun());
 				if(GameR.weaponManager.getCurSelectedGun() == GameR.weaponManager.getCurSelectedMainGun())
 				{
 					GameR.weaponManager.EquipeGun(GameR.weaponManager.getCurSelectedSubGun());
-					StartCoroutine(script2.SelectWeapon(GameR.weaponManager.getCurSelectedSubGun() + 1));
+					StartCoroutine(weapons.SelectWeapon(GameR.weaponManager.getCurSelectedSubGun() + 1));
 				}
 				else
 				{
 					GameR.weaponManager.EquipeGun(GameR.weaponManager.getCurSelectedMainGun());
-					StartCoroutine(script2.SelectWeapon(GameR.weaponManager.getCurSelectedMainGun()+1)); 
+					StartCoroutine(weapons.SelectWeapon(GameR.weaponManager.getCurSelectedMainGun()+1)); 
 				}
 			}
 			Debug.Log(GameR.weaponManager.getCurSelectedSubGun());
@@ -698,8 +698,8 @@ public class PlayUI : MonoBehaviour
 				{
 					weaponR.setClips(weaponR.getClips() + count);
 					StatisticsTool.instance.consumeGoods("Coins", (count * weaponR.getClipPrice()), "pos4");
-					PlayerWeapons script5 = Camera.main.transform.GetComponent<CameraKick>().weaponObj.GetComponent<PlayerWeapons>();
-					WeaponBehavior behavior = script5.weaponOrder[GameR.weaponManager.getCurSelectedGun() + 1].GetComponent<WeaponBehavior>();
+					PlayerWeapons playerWeapons = Camera.main.transform.GetComponent<CameraKick>().weaponObj.GetComponent<PlayerWeapons>();
+					WeaponBehavior behavior = playerWeapons.weaponOrder[GameR.weaponManager.getCurSelectedGun() + 1].GetComponent<WeaponBehavior>();
 					behavior.SetAmmo();
 					this.updatePlayData();
 				}
@@ -707,28 +707,28 @@ public class PlayUI : MonoBehaviour
 			else
 			{
 				PropR propR = GameR.propManager.getCurSelectedGrenades();
-				int num = Shop.Buy(5, propR.getPrice());
-				if(num != 0)
+				int count = Shop.Buy(5, propR.getPrice());
+				if(count != 0)
 				{
-					propR.setCount(propR.getCount() + num);
-					StatisticsTool.instance.consumeGoods("Coins", (num * propR.getPrice()), "pos4");
-					int num2 = GameR.weaponManager.GetWeapon(8).getBullets() + GameR.weaponManager.GetWeapon(8).getClips() * GameR.weaponManager.GetWeapon(8).getBulletsPerClip() + num;
+					propR.setCount(propR.getCount() + count);
+					StatisticsTool.instance.consumeGoods("Coins", (count * propR.getPrice()), "pos4");
+					int total = GameR.weaponManager.GetWeapon((int)GameConfig.WAPPEN.GRENADES).getBullets() + GameR.weaponManager.GetWeapon((int)GameConfig.WAPPEN.GRENADES).getClips() * GameR.weaponManager.GetWeapon((int)GameConfig.WAPPEN.GRENADES).getBulletsPerClip() + count;
 				
-					PlayerWeapons script6 = Camera.main.transform.GetComponent<CameraKick>().weaponObj.GetComponent<PlayerWeapons>();
-					WeaponBehavior behavior2 = script6.weaponOrder[GameR.weaponManager.getCurSelectedGun() + 1].GetComponent<WeaponBehavior>();
+					PlayerWeapons playerWeapons = Camera.main.transform.GetComponent<CameraKick>().weaponObj.GetComponent<PlayerWeapons>();
+					WeaponBehavior behavior = playerWeapons.weaponOrder[GameR.weaponManager.getCurSelectedGun() + 1].GetComponent<WeaponBehavior>();
 					WeaponR weaponR = GameR.weaponManager.GetCurSelectWeapon();
-					weaponR.setClips(num2/6,false);
-					weaponR.setBullets(num2 % 6,false);
+					weaponR.setClips(total/6,false);
+					weaponR.setBullets(total % 6,false);
 					if(weaponR.getBullets() == 0 && weaponR.getClips() > 0)
 					{
-						behavior2.bulletsLeft = weaponR.getBulletsPerClip();
+						behavior.bulletsLeft = weaponR.getBulletsPerClip();
 						weaponR.setClips(weaponR.getClips()-1,false);
-						behavior2.ammo = weaponR.getClips();
+						behavior.ammo = weaponR.getClips();
 					}
 					else
 					{
-						behavior2.bulletsLeft = weaponR.bullets;
-						behavior2.ammo = weaponR.getClips();
+						behavior.bulletsLeft = weaponR.bullets;
+						behavior.ammo = weaponR.getClips();
 					}
 					this.updatePlayData();
 				}
@@ -737,9 +737,9 @@ public class PlayUI : MonoBehaviour
 		else if("MedicalBtn".Equals(name))
 		{
 			
-			PropR propR2 = GameR.propManager.getMedical();
+			PropR propR = GameR.propManager.getMedical();
 			PlayerR playerR = PlayerRManager.player;
-			if(propR2.getCount() > 0)
+			if(propR.getCount() > 0)
 			{
 				// At full blood the medkit is not used, so none is consumed.
 				if(playerR.blood >= 100f)
@@ -754,7 +754,7 @@ public class PlayUI : MonoBehaviour
 					playerR.setBlood(100f);
 				}
 				
-				propR2.setCount(propR2.getCount() - 1);
+				propR.setCount(propR.getCount() - 1);
 				StatisticsTool.instance.consumeGoods("Medical", 1, "pos4");
 				
 				//使按键短时间内不可用
@@ -763,12 +763,12 @@ public class PlayUI : MonoBehaviour
 			}
 			else
 			{
-				int num5 = Shop.Buy(5, propR2.getPrice());
-				if(num5 != 0)
+				int count = Shop.Buy(5, propR.getPrice());
+				if(count != 0)
 				{
-					propR2.setCount(propR2.getCount()+num5);
-					StatisticsTool.instance.buyGoods("Medical", num5, "pos4");
-					StatisticsTool.instance.consumeGoods("Coins", (num5 * propR2.getPrice()), "pos4");
+					propR.setCount(propR.getCount()+count);
+					StatisticsTool.instance.buyGoods("Medical", count, "pos4");
+					StatisticsTool.instance.consumeGoods("Coins", (count * propR.getPrice()), "pos4");
 				}
 				else if(!PlayUI.flag)
 				{
@@ -783,36 +783,36 @@ public class PlayUI : MonoBehaviour
 		{
 			if(GameR.weaponManager.getCurSelectedGun() != (int)GameConfig.WAPPEN.GRENADES)
 			{
-				Debug.Log(GameR.weaponManager.GetWeapon(8).getBullets());
-				Debug.Log(GameR.weaponManager.GetWeapon(8).getClips());
-				Debug.Log(GameR.weaponManager.GetWeapon(8).getBulletsPerClip());
+				Debug.Log(GameR.weaponManager.GetWeapon((int)GameConfig.WAPPEN.GRENADES).getBullets());
+				Debug.Log(GameR.weaponManager.GetWeapon((int)GameConfig.WAPPEN.GRENADES).getClips());
+				Debug.Log(GameR.weaponManager.GetWeapon((int)GameConfig.WAPPEN.GRENADES).getBulletsPerClip());
 				// Only buys grenades when the grenade total is 0 or less; otherwise it switches to
 				// the grenade slot.
-				if(GameR.weaponManager.GetWeapon(8).getBullets() + GameR.weaponManager.GetWeapon(8).getClips() * GameR.weaponManager.GetWeapon(8).getBulletsPerClip() <= 0)
+				if(GameR.weaponManager.GetWeapon((int)GameConfig.WAPPEN.GRENADES).getBullets() + GameR.weaponManager.GetWeapon((int)GameConfig.WAPPEN.GRENADES).getClips() * GameR.weaponManager.GetWeapon((int)GameConfig.WAPPEN.GRENADES).getBulletsPerClip() <= 0)
 				{
-					PropR propR3 = GameR.propManager.getCurSelectedGrenades();
-					int num7 = Shop.Buy(5, propR3.getPrice());
-					if(num7 != 0)
+					PropR propR = GameR.propManager.getCurSelectedGrenades();
+					int count = Shop.Buy(5, propR.getPrice());
+					if(count != 0)
 					{
-						propR3.setCount(propR3.getCount() + num7);
-						StatisticsTool.instance.consumeGoods("Coins", (num7 * propR3.getPrice()), "pos4");
-						int num8 = GameR.weaponManager.GetWeapon(8).getBullets() + GameR.weaponManager.GetWeapon(8).getClips() * GameR.weaponManager.GetWeapon(8).getBulletsPerClip() + num7;
+						propR.setCount(propR.getCount() + count);
+						StatisticsTool.instance.consumeGoods("Coins", (count * propR.getPrice()), "pos4");
+						int total = GameR.weaponManager.GetWeapon((int)GameConfig.WAPPEN.GRENADES).getBullets() + GameR.weaponManager.GetWeapon((int)GameConfig.WAPPEN.GRENADES).getClips() * GameR.weaponManager.GetWeapon((int)GameConfig.WAPPEN.GRENADES).getBulletsPerClip() + count;
 					
-						PlayerWeapons script7 = Camera.main.transform.GetComponent<CameraKick>().weaponObj.GetComponent<PlayerWeapons>();
-						WeaponBehavior behavior3 = script7.weaponOrder[9].GetComponent<WeaponBehavior>();
-						WeaponR weaponR2 = GameR.weaponManager.GetWeapon(8);
-						weaponR2.setClips(num8/6,false);
-						weaponR2.setBullets(num8%6,false);
-						if(weaponR2.getBullets() == 0 && weaponR2.getClips() > 0)
+						PlayerWeapons playerWeapons = Camera.main.transform.GetComponent<CameraKick>().weaponObj.GetComponent<PlayerWeapons>();
+						WeaponBehavior behavior = playerWeapons.weaponOrder[(int)GameConfig.WAPPEN.GRENADES+1].GetComponent<WeaponBehavior>();
+						WeaponR weaponR = GameR.weaponManager.GetWeapon((int)GameConfig.WAPPEN.GRENADES);
+						weaponR.setClips(total/6,false);
+						weaponR.setBullets(total%6,false);
+						if(weaponR.getBullets() == 0 && weaponR.getClips() > 0)
 						{
-							behavior3.bulletsLeft = weaponR2.getBulletsPerClip();
-							weaponR2.setClips(weaponR2.getClips()-1,false);
-							behavior3.ammo = weaponR2.getClips();
+							behavior.bulletsLeft = weaponR.getBulletsPerClip();
+							weaponR.setClips(weaponR.getClips()-1,false);
+							behavior.ammo = weaponR.getClips();
 						}
 						else
 						{
-							behavior3.bulletsLeft = weaponR2.bullets;
-							behavior3.ammo = weaponR2.getClips();
+							behavior.bulletsLeft = weaponR.bullets;
+							behavior.ammo = weaponR.getClips();
 						}
 						this.updatePlayData();
 					}
@@ -827,26 +827,26 @@ public class PlayUI : MonoBehaviour
 					return;
 				}
 				this.ShowWp();
-				PlayerWeapons script8 = this.weaponObj.GetComponentInChildren<PlayerWeapons>();
+				PlayerWeapons weapons = this.weaponObj.GetComponentInChildren<PlayerWeapons>();
 				PlayerRManager.player.setCurSelectedGun((int)GameConfig.WAPPEN.GRENADES);
-				StartCoroutine(script8.SelectWeapon((int)GameConfig.WAPPEN.GRENADES + 1));
+				StartCoroutine(weapons.SelectWeapon((int)GameConfig.WAPPEN.GRENADES + 1));
 				this.updatePlayData();
 			}
 			else
 			{
-				PropR propR4 = GameR.propManager.getCurSelectedGrenades();
-				int num9 = Shop.Buy(5, propR4.getPrice());
-				if(num9 != 0)
+				PropR propR = GameR.propManager.getCurSelectedGrenades();
+				int count = Shop.Buy(5, propR.getPrice());
+				if(count != 0)
 				{
-					propR4.setCount(propR4.getCount() + num9);
-					StatisticsTool.instance.consumeGoods("Coins", (num9 * propR4.getPrice()), "pos4");
-					int num10 = GameR.weaponManager.GetWeapon(8).getBullets() + GameR.weaponManager.GetWeapon(8).getClips() * GameR.weaponManager.GetWeapon(8).getBulletsPerClip() + num9;
+					propR.setCount(propR.getCount() + count);
+					StatisticsTool.instance.consumeGoods("Coins", (count * propR.getPrice()), "pos4");
+					int total = GameR.weaponManager.GetWeapon((int)GameConfig.WAPPEN.GRENADES).getBullets() + GameR.weaponManager.GetWeapon((int)GameConfig.WAPPEN.GRENADES).getClips() * GameR.weaponManager.GetWeapon((int)GameConfig.WAPPEN.GRENADES).getBulletsPerClip() + count;
 				
-					PlayerWeapons script9 =  Camera.main.transform.GetComponent<CameraKick>().weaponObj.GetComponent<PlayerWeapons>();
-					WeaponBehavior behavior = script9.weaponOrder[GameR.weaponManager.getCurSelectedGun() + 1].GetComponent<WeaponBehavior>();
+					PlayerWeapons playerWeapons =  Camera.main.transform.GetComponent<CameraKick>().weaponObj.GetComponent<PlayerWeapons>();
+					WeaponBehavior behavior = playerWeapons.weaponOrder[GameR.weaponManager.getCurSelectedGun() + 1].GetComponent<WeaponBehavior>();
 					WeaponR weaponR = GameR.weaponManager.GetCurSelectWeapon();
-					weaponR.setClips(num10/6,false);
-					weaponR.setBullets(num10%6,false);
+					weaponR.setClips(total/6,false);
+					weaponR.setBullets(total%6,false);
 					if(weaponR.getBullets() == 0 && weaponR.getClips() > 0)
 					{
 						behavior.bulletsLeft = weaponR.getBulletsPerClip();
@@ -871,8 +871,8 @@ public class PlayUI : MonoBehaviour
 		}
 		else if("Decoy".Equals(name))
 		{
-			PropR propR5 = GameR.propManager.getDecoy();
-			if(propR5.getCount() > 0)
+			PropR propR = GameR.propManager.getDecoy();
+			if(propR.getCount() > 0)
 			{
 				// Decoys respect the cooldown. A second throw within eggCoolTime seconds shows the
 				// cooling message.
@@ -892,7 +892,7 @@ public class PlayUI : MonoBehaviour
 						GameObject pref = GameObject.Instantiate(GameR.propManager.getDecoy().pref, trans.position, Quaternion.Euler(v3.x, v3.y, v3.z)) as GameObject;
 						pref.rigidbody.AddForce(pref.transform.forward * 2500f);
 				
-						propR5.setCount(propR5.getCount() - 1);
+						propR.setCount(propR.getCount() - 1);
 						// Each thrown decoy lives 10.
 						Egg.liveTime = 10;
 				
@@ -902,10 +902,10 @@ public class PlayUI : MonoBehaviour
 			}
 			else
 			{
-				int num11 = Shop.Buy(5, propR5.getPrice());
-				if(num11 != 0)
+				int count = Shop.Buy(5, propR.getPrice());
+				if(count != 0)
 				{
-					propR5.setCount(propR5.getCount()+num11);
+					propR.setCount(propR.getCount()+count);
 					this.updatePlayData();
 				}
 			}
