@@ -152,8 +152,8 @@ public class Sign : MonoBehaviour {
                   
               case 2:
                   PreviewLabs.PlayerPrefs.SetInt("signedDayIndex", 2);
-                  WeaponR weapon7 = GameR.weaponManager.GetWeapon(1);
-                  weapon7.setActive(true);
+                  WeaponR awp = GameR.weaponManager.GetWeapon(1);
+                  awp.setActive(true);
                   PlayerRManager.player.setCoins(PlayerRManager.player.coins + 1000);
                   ShowPopup.popups.Clear();
                   Popups popup_1_2 = new Popups(6,0);
@@ -167,11 +167,11 @@ public class Sign : MonoBehaviour {
                   PropR grenade2 = GameR.propManager.getCurSelectedGrenades();
                   grenade2.setCount(grenade2.getCount() + 2);
 
-                  int curBullets2 = (GameR.weaponManager.GetWeapon(8).getBullets() + 
-                                    GameR.weaponManager.GetWeapon(8).getClips() * 
-                                    GameR.weaponManager.GetWeapon(8).getBulletsPerClip()+ 2);
+                  int curBullets2 = (GameR.weaponManager.GetWeapon((int)GameConfig.WAPPEN.GRENADES).getBullets() + 
+                                    GameR.weaponManager.GetWeapon((int)GameConfig.WAPPEN.GRENADES).getClips() * 
+                                    GameR.weaponManager.GetWeapon((int)GameConfig.WAPPEN.GRENADES).getBulletsPerClip()+ 2);
 
-                  WeaponR sp = GameR.weaponManager.GetWeapon(8);
+                  WeaponR sp = GameR.weaponManager.GetWeapon((int)GameConfig.WAPPEN.GRENADES);
                   sp.setClips(curBullets2 / 6 );
                   sp.setBullets(curBullets2 % 6 );
                   break;
@@ -189,11 +189,11 @@ public class Sign : MonoBehaviour {
                   PropR grenade3 = GameR.propManager.getCurSelectedGrenades();
                   grenade3.setCount(grenade3.getCount() + 2);
 
-                  int curBullets3 = (GameR.weaponManager.GetWeapon(8).getBullets() +
-                                    GameR.weaponManager.GetWeapon(8).getClips() *
-                                    GameR.weaponManager.GetWeapon(8).getBulletsPerClip() + 2);
+                  int curBullets3 = (GameR.weaponManager.GetWeapon((int)GameConfig.WAPPEN.GRENADES).getBullets() +
+                                    GameR.weaponManager.GetWeapon((int)GameConfig.WAPPEN.GRENADES).getClips() *
+                                    GameR.weaponManager.GetWeapon((int)GameConfig.WAPPEN.GRENADES).getBulletsPerClip() + 2);
 
-                  WeaponR sp3 = GameR.weaponManager.GetWeapon(8);
+                  WeaponR sp3 = GameR.weaponManager.GetWeapon((int)GameConfig.WAPPEN.GRENADES);
                   sp3.setClips(curBullets3 / 6);
                   sp3.setBullets(curBullets3 % 6);
                   break;
@@ -208,8 +208,8 @@ public class Sign : MonoBehaviour {
                   ShowPopup.popups.Add(popup_2_4);
                   ShowPopup.Showpopup.showPopupList();
 
-                  PropR grenade4 = GameR.propManager.getMedical();
-                  grenade4.setCount(grenade4.getCount() + 2);
+                  PropR medical4 = GameR.propManager.getMedical();
+                  medical4.setCount(medical4.getCount() + 2);
                   break;
 
               case 5:
@@ -222,8 +222,8 @@ public class Sign : MonoBehaviour {
                   ShowPopup.popups.Add(popup_2_5);
                   ShowPopup.Showpopup.showPopupList();
 
-                  PropR grenade5 = GameR.propManager.getMedical();
-                  grenade5.setCount(grenade5.getCount() + 2);
+                  PropR medical5 = GameR.propManager.getMedical();
+                  medical5.setCount(medical5.getCount() + 2);
                   break;
 
               case 6:
@@ -239,19 +239,19 @@ public class Sign : MonoBehaviour {
                   PropR grenade6= GameR.propManager.getCurSelectedGrenades();
                   grenade6.setCount(grenade6.getCount() + 2);
 
-                  int curBullets66 = (GameR.weaponManager.GetWeapon(8).getBullets() +
-                                    GameR.weaponManager.GetWeapon(8).getClips() *
-                                    GameR.weaponManager.GetWeapon(8).getBulletsPerClip() + 2);
+                  int curBullets66 = (GameR.weaponManager.GetWeapon((int)GameConfig.WAPPEN.GRENADES).getBullets() +
+                                    GameR.weaponManager.GetWeapon((int)GameConfig.WAPPEN.GRENADES).getClips() *
+                                    GameR.weaponManager.GetWeapon((int)GameConfig.WAPPEN.GRENADES).getBulletsPerClip() + 2);
 
-                  WeaponR sp6 = GameR.weaponManager.GetWeapon(8);
+                  WeaponR sp6 = GameR.weaponManager.GetWeapon((int)GameConfig.WAPPEN.GRENADES);
                   sp6.setClips(curBullets66 / 6);
                   sp6.setBullets(curBullets66 % 6);
                   break;
 
               case 7:
                   PreviewLabs.PlayerPrefs.SetInt("signedDayIndex", 7);
-                  WeaponR weapon777 = GameR.weaponManager.GetWeapon(6);
-                  weapon777.setActive(true);
+                  WeaponR wa2000 = GameR.weaponManager.GetWeapon(6);
+                  wa2000.setActive(true);
                   PlayerRManager.player.setCoins(PlayerRManager.player.coins + 3000);
                   ShowPopup.popups.Clear();
                   Popups popup_0_7 = new Popups(7,0);
@@ -265,11 +265,11 @@ public class Sign : MonoBehaviour {
                   PropR grenade7 = GameR.propManager.getCurSelectedGrenades();
                   grenade7.setCount(grenade7.getCount() + 2);
 
-                  int curBullets = (GameR.weaponManager.GetWeapon(8).getBullets() +
-                                    GameR.weaponManager.GetWeapon(8).getClips() *
-                                    GameR.weaponManager.GetWeapon(8).getBulletsPerClip() + 2);
+                  int curBullets = (GameR.weaponManager.GetWeapon((int)GameConfig.WAPPEN.GRENADES).getBullets() +
+                                    GameR.weaponManager.GetWeapon((int)GameConfig.WAPPEN.GRENADES).getClips() *
+                                    GameR.weaponManager.GetWeapon((int)GameConfig.WAPPEN.GRENADES).getBulletsPerClip() + 2);
                   
-                  WeaponR sp7 = GameR.weaponManager.GetWeapon(8);
+                  WeaponR sp7 = GameR.weaponManager.GetWeapon((int)GameConfig.WAPPEN.GRENADES);
                   sp7.setClips(curBullets / 6 );
                   sp7.setBullets(curBullets % 6 );
                   break;
