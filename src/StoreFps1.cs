@@ -222,8 +222,8 @@ public class StoreFps1 : MonoBehaviour {
 				}
 				else
 				{
-					int error=Shop.Buy(1,map.price);
-					if(error>0)
+					int bought=Shop.Buy(1,map.price);
+					if(bought>0)
 					{
 						GameR.mapManager.SetCurMapIndex(3);
 						map.setActive(true);
@@ -242,8 +242,8 @@ public class StoreFps1 : MonoBehaviour {
 				}
 				else
 				{
-					int error=Shop.Buy(1,map.price);
-					if(error>0)
+					int bought=Shop.Buy(1,map.price);
+					if(bought>0)
 					{
 						GameR.mapManager.SetCurMapIndex(4);
 						map.setActive(true);
@@ -262,8 +262,8 @@ public class StoreFps1 : MonoBehaviour {
 				}
 				else
 				{
-					int error=Shop.Buy(1,map.price);
-					if(error>0)
+					int bought=Shop.Buy(1,map.price);
+					if(bought>0)
 					{
 						GameR.mapManager.SetCurMapIndex(5);
 						map.setActive(true);
@@ -298,8 +298,8 @@ public class StoreFps1 : MonoBehaviour {
 				GameSoundResR.gameSoundRes.PlayBuyBullet();
 				WeaponR wp=GameR.weaponManager.GetWeapon(curWp);
 				// Buying a weapon also equips it.
-				int error=Shop.Buy(1,wp.price);
-				if(error>0)
+				int bought=Shop.Buy(1,wp.price);
+				if(bought>0)
 				{
 					wp.setActive(true,false);
 					GameR.weaponManager.EquipeGun(curWp);
@@ -321,10 +321,10 @@ public class StoreFps1 : MonoBehaviour {
 				int clipPrice=wp.getClipPrice();
 				// Buys 5 clips at the unit clip price. The positive result is added to clips, so
 				// it is treated as the quantity bought.
-				int error=Shop.Buy(5,clipPrice);
-				if(error>0)
+				int bought=Shop.Buy(5,clipPrice);
+				if(bought>0)
 				{
-					wp.setClips(wp.clips+error,false);
+					wp.setClips(wp.clips+bought,false);
 					ShowWp();
 					GameR.gameSoundRes.PlayBuyBullet();
 				}
@@ -341,16 +341,16 @@ public class StoreFps1 : MonoBehaviour {
 			break;
 			case "Upgrade":
 			{
-				int num;
-				int.TryParse(input.text, out num);
+				int amount;
+				int.TryParse(input.text, out amount);
 				// Zero, negative or non-numeric amounts buy nothing. Each defence point costs 1 coin,
 				// and the returned count is added.
-				if(num>0)
+				if(amount>0)
 				{
-					int err=Shop.Buy(num,1);
-					if(err>0)
+					int bought=Shop.Buy(amount,1);
+					if(bought>0)
 					{
-						PlayerRManager.player.setDefense(PlayerRManager.player.defense+err);
+						PlayerRManager.player.setDefense(PlayerRManager.player.defense+bought);
 						ShowSetting();
 					}
 				}
