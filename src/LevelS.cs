@@ -114,8 +114,7 @@ public class LevelS : MonoBehaviour {
             // Button names carry their slot 1..12 on the page, so the page offset is added. On
             // page 2, "Level3" gives 3 + 24 = 27.
             int level = int.Parse(BtnClick.btnname.Replace("Level", "")) + levelCount * curPage;
-            int sniperLevel = 1;
-            sniperLevel = GameR.modeManager.getSniperModeLevel(GameR.mapManager.curMapIndex - 1);
+            int sniperLevel = GameR.modeManager.getSniperModeLevel(GameR.mapManager.curMapIndex - 1);
             // Presses on levels above the unlocked sniper level are ignored.
             if (level <= sniperLevel)
             {

@@ -93,7 +93,7 @@ public class LevelUI : MonoBehaviour {
     {
         for (int i = 0; i < mapsArray.Count; i++)
         {
-            Transform m = (Transform)mapsArray[i] as Transform;
+            Transform m = (Transform)mapsArray[i];
 
             for (int j = 0; j < 7; j++)
             {

@@ -20,7 +20,7 @@ public class MapManagerR
     /// <summary>
     /// InitMaps overwrites this with 1 during construction.
     /// </summary>
-    private int curMapIndex1 = 3;
+    private int _curMapIndex = 3;
 
     public MapR curUnlockMap;
 
@@ -29,7 +29,7 @@ public class MapManagerR
         InitMaps();
     }
 
-    public int curMapIndex { get { return curMapIndex1; } set { curMapIndex1 = value; } }
+    public int curMapIndex { get { return _curMapIndex; } set { _curMapIndex = value; } }
     public void SetCurMapIndex(int cmi)
     {
         this.curMapIndex = cmi;

@@ -13,7 +13,7 @@ public class RemovePrefabRoot : MonoBehaviour
             children[i].transform.parent = null;
             if (i >= (children.Length - 1))
             {
-                Destroy(base.gameObject);
+                Destroy(gameObject);
             }
         }
     }

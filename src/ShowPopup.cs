@@ -65,7 +65,7 @@ public class ShowPopup : MonoBehaviour {
         }
         else
         {
-            PictureName[id].transform.FindChild("num").gameObject.GetComponent<UILabel>().text = "" + "x" + num;
+            PictureName[id].transform.FindChild("num").gameObject.GetComponent<UILabel>().text = "x" + num;
         }
     }
 

@@ -141,10 +141,10 @@ public class WeaponR
 	}
 
 	/// <summary> A new player owns the starter gun and the grenade slot. </summary>
-	public bool active { get { return Prefs.GetBool("W.active" + id, id == 0 || id == 8); } }
+	public bool active { get { return Prefs.GetBool("W.active" + id, id == 0 || id == (int)GameConfig.WAPPEN.GRENADES); } }
 
 	/// <summary> Spare clips; a gun starts with 5, grenades with none. </summary>
-	public int clips { get { return Prefs.GetInt("W.clips" + id, id == 8 ? 0 : 5); } }
+	public int clips { get { return Prefs.GetInt("W.clips" + id, id == (int)GameConfig.WAPPEN.GRENADES ? 0 : 5); } }
 
 	/// <summary> Loaded bullets; every weapon starts with a full clip. </summary>
 	public int bullets { get { return Prefs.GetInt("W.bullets" + id, bulletsPerClip); } }
