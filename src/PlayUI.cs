@@ -400,7 +400,7 @@ public class PlayUI : MonoBehaviour
 		// label "73/100".
 		this.bloodSlider.sliderValue = (int)PlayerRManager.player.blood * 0.01f;
 		this.bloodLabel.text = (int)PlayerRManager.player.blood + "/" + 100;
-		WeaponR r = GameR.weaponManager.GetWeapon((int)(GameConfig.WAPPEN.GRENADES));
+		WeaponR r = GameR.weaponManager.GetWeapon((int)GameConfig.WAPPEN.GRENADES);
 		this.gCount.text = "X" + (r.clips * r.bulletsPerClip + r.bullets);
 		// Each mode shows its own kill counter and turns level, task and timer groups on or off.
 		// Modes not listed leave these widgets as they were.

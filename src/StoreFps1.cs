@@ -841,12 +841,12 @@ public class StoreFps1 : MonoBehaviour {
 		
 		// Inverse of SensitivityChange: slider = value·0.5 − 0.1. For example, 1 maps to 0.4, and
 		// a slider at 0 to 1 covers 0.2 to 2.2.
-		sensitivity.value=(float)GameR.sensitivityValue*0.5f-0.1f;
+		sensitivity.value=GameR.sensitivityValue*0.5f-0.1f;
 		sensitivityValue.text="Adjust Sensitivity:"+GameR.sensitivityValue;
 		
 		defense.text="Defense:"+PlayerRManager.player.defense;
 		
-		smoothSpeedSlider.value=(float)GameR.smoothSpeed*0.5f-0.1f;
+		smoothSpeedSlider.value=GameR.smoothSpeed*0.5f-0.1f;
 		smoothSpeedLabel.text="Smooth Speed:"+GameR.smoothSpeed;
 		setFps1.SetActive(true);
 		ShowSelectedTab(4);
